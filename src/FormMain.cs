@@ -185,20 +185,24 @@ namespace ContemporariesSheet
                     }
 
                     // Fills only the years strictly between birth and death; the birth and death
-                    // cells keep their year values.
-                    using (var cell = contemporaryWorksheet.Cells[row, startDrawingStride + 1, row, stopDrawingStride - 1])
+                    // cells keep their year values. An infant (death in the birth year or the next)
+                    // has no year between and gets no fill.
+                    if (stopDrawingStride - startDrawingStride > 1)
                     {
-                        if (contemp.Relationship.ToUpper().Contains("SELF"))
+                        using (var cell = contemporaryWorksheet.Cells[row, startDrawingStride + 1, row, stopDrawingStride - 1])
                         {
-                            //mark self here 
-                            cell.Style.Font.Bold = true;
-                            cell.Style.Fill.PatternType = ExcelFillStyle.DarkVertical;
-                            cell.Style.Fill.BackgroundColor.SetColor(System.Drawing.Color.FromArgb(242, 178, 17));
-                        }
-                        else
-                        {
-                            cell.Style.Fill.PatternType = ExcelFillStyle.LightHorizontal;
-                            cell.Style.Fill.BackgroundColor.SetColor(System.Drawing.Color.ForestGreen);
+                            if (contemp.Relationship.ToUpper().Contains("SELF"))
+                            {
+                                //mark self here 
+                                cell.Style.Font.Bold = true;
+                                cell.Style.Fill.PatternType = ExcelFillStyle.DarkVertical;
+                                cell.Style.Fill.BackgroundColor.SetColor(System.Drawing.Color.FromArgb(242, 178, 17));
+                            }
+                            else
+                            {
+                                cell.Style.Fill.PatternType = ExcelFillStyle.LightHorizontal;
+                                cell.Style.Fill.BackgroundColor.SetColor(System.Drawing.Color.ForestGreen);
+                            }
                         }
                     }
                 }
@@ -230,12 +234,13 @@ namespace ContemporariesSheet
         }
 
         /// <summary>
-        /// Returns the text after the last backslash, or the whole string if none.
+        /// Returns the text after the last directory separator ('\' on Windows), or the whole
+        /// string if none.
         /// </summary>
         private string StripDriveAndFolders(string fileName)
         {
             // Remove drive and folders
-            int colon = fileName.LastIndexOf('\\');
+            int colon = fileName.LastIndexOf(Path.DirectorySeparatorChar);
             return fileName.Substring(colon + 1);
         }
 
