@@ -40,7 +40,7 @@ namespace ContemporariesSheet
             {
                 String fileName = openFileDialog.FileName;
 
-                // Only IOException is caught; a malformed line surfaces as a different exception.
+                // A file that can't be read or written, or an empty or malformed CSV, is reported.
                 try
                 {
                     var fileContents = File.ReadAllLines(fileName).ToList();
@@ -49,9 +49,9 @@ namespace ContemporariesSheet
                     ConstructSheet(fileName);
                     MessageBox.Show("done!");
                 }
-                catch (IOException )
+                catch (Exception ex)
                 {
-                    //do nothing
+                    MessageBox.Show(ex.Message);
                 }
             }
 
@@ -207,8 +207,8 @@ namespace ContemporariesSheet
                     }
                 }
 
-                //freeze header row and first column
-                contemporaryWorksheet.View.FreezePanes(2, 2);
+                //freeze first column; there is no header row
+                contemporaryWorksheet.View.FreezePanes(1, 2);
 
                 //resize columns
                 contemporaryWorksheet.Cells.AutoFitColumns();
