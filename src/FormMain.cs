@@ -61,15 +61,15 @@ namespace ContemporariesSheet
         /// Each line must have at least four comma-separated fields with integer years in fields 3
         /// and 4. A comma inside a name shifts the fields.
         /// </summary>
-        private void PopulateContempList(List<string> _fileContents)
+        private void PopulateContempList(List<string> fileContents)
         {
             // Cleared so a second load does not append to the previous file's people.
             contemporaries.Clear();
 
-            foreach (var file_contents in _fileContents)
+            foreach (var line in fileContents)
             {
                 var contemp = new Contemporary();
-                var parts = file_contents.Split(',');
+                var parts = line.Split(',');
 
                 contemp.FullName = parts[0];
                 contemp.Relationship = parts[1];
