@@ -240,8 +240,8 @@ namespace ContemporariesSheet
         private string StripDriveAndFolders(string fileName)
         {
             // Remove drive and folders
-            int colon = fileName.LastIndexOf(Path.DirectorySeparatorChar);
-            return fileName.Substring(colon + 1);
+            int lastSeparator = fileName.LastIndexOf(Path.DirectorySeparatorChar);
+            return fileName.Substring(lastSeparator + 1);
         }
 
     }
