@@ -123,9 +123,9 @@ namespace ContemporariesSheet
 
                     // Offset 3 leaves columns 1 and 2 for name and relationship; the earliest
                     // birth lands in column 3. Example: earliest 1850, birth 1862 gives column 15.
-                    int startDrawingStride = (contemp.BirthYear - earliestBirthYear) + 3;
+                    int startDrawingColumn = (contemp.BirthYear - earliestBirthYear) + 3;
                     // One column per year of life, so born 1862 and died 1900 ends in column 53.
-                    int stopDrawingStride = startDrawingStride + (contemp.DeathYear - contemp.BirthYear);
+                    int stopDrawingColumn = startDrawingColumn + (contemp.DeathYear - contemp.BirthYear);
 
                     using (var cell = contemporaryWorksheet.Cells[row, FULLNAME_COL])
                     {
@@ -156,7 +156,7 @@ namespace ContemporariesSheet
                         }
                     }
 
-                    using (var cell = contemporaryWorksheet.Cells[row, startDrawingStride])
+                    using (var cell = contemporaryWorksheet.Cells[row, startDrawingColumn])
                     {
                         cell.Value = contemp.BirthYear;
 
@@ -170,7 +170,7 @@ namespace ContemporariesSheet
                         }
                     }
 
-                    using (var cell = contemporaryWorksheet.Cells[row, stopDrawingStride])
+                    using (var cell = contemporaryWorksheet.Cells[row, stopDrawingColumn])
                     {
                         cell.Value = contemp.DeathYear;
                         
@@ -187,9 +187,9 @@ namespace ContemporariesSheet
                     // Fills only the years strictly between birth and death; the birth and death
                     // cells keep their year values. An infant (death in the birth year or the next)
                     // has no year between and gets no fill.
-                    if (stopDrawingStride - startDrawingStride > 1)
+                    if (stopDrawingColumn - startDrawingColumn > 1)
                     {
-                        using (var cell = contemporaryWorksheet.Cells[row, startDrawingStride + 1, row, stopDrawingStride - 1])
+                        using (var cell = contemporaryWorksheet.Cells[row, startDrawingColumn + 1, row, stopDrawingColumn - 1])
                         {
                             if (contemp.Relationship.ToUpper().Contains("SELF"))
                             {
