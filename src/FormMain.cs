@@ -215,15 +215,13 @@ namespace ContemporariesSheet
 
                 //take care of overwrite
 
-                filename = fileName;
-
                 // An earlier sheet for the same input name is replaced.
-                if (File.Exists(filename))
+                if (File.Exists(fileName))
                 {
-                    File.Delete(filename);
+                    File.Delete(fileName);
                 }
 
-                Stream stream = File.Create(filename);
+                Stream stream = File.Create(fileName);
 
                 excel.SaveAs(stream);
                 stream.Close();
